@@ -6,7 +6,6 @@ using System.Windows.Interop;
 using System.Windows.Shapes;
 using MahApps.Metro.Controls;
 using GPSTEST;
-using GPSTEST.Win32;
 using CefSharp;
 using CefSharp.Wpf;
 using System.Windows.Media.Animation;

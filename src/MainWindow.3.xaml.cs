@@ -10,6 +10,7 @@ using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using System.IO;
 using CefSharp;
+using GPSTEST;
 
 
 namespace WpfApplication1

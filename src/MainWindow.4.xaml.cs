@@ -10,8 +10,6 @@ using System.Windows.Shapes;
 using System.Net.Sockets;
 using System.Drawing;
 using System.Xml.Serialization;
-using System.Windows.Controls.DataVisualization;
-using Hardcodet.Wpf.TaskbarNotification;
 using Vlc.DotNet.Core;
 using Vlc.DotNet.Forms;
 using Vlc.DotNet.Wpf;
@@ -19,18 +17,11 @@ using System.Windows.Threading;
 using MahApps.Metro.Controls;
 using System.Xml.Schema;
 using Microsoft.Win32;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.WPF.Charts;
-using DevComponents.WPF.Charts.Trading;
-using DevComponents.WPF.Charts.Primitives;
-using DevComponents.WPF.Charts.Annotations;
-using GoogleGeocoding.v3;
 using CefSharp.Wpf;
 using System.Windows.Media.Effects;
 using System.Drawing.Drawing2D;
 using System.Collections.Concurrent;
 using System.Net.NetworkInformation;
-using DevComponents.WPF.Controls;
 using DevComponents.DotNetBar;
 
 namespace WpfApplication1
@@ -557,9 +548,21 @@ namespace WpfApplication1
 
         }
 
-        private void btn_mute_Click(object sender, RoutedEventArgs e)
+        /// <summary>
+        /// Setting the slider to 0 mutes through volume_contrl_ValueChanged, which restyles the
+        /// button and sets volueStatus 1; a second click brings back the last volume.
+        /// </summary>
+        private void btn_voute_Click(object sender, RoutedEventArgs e)
         {
-            
+            if (volueStatus == 0)
+            {
+                volumectrl.Value = 0;
+            }
+            else
+            {
+                volueStatus = 0;
+                volumectrl.Value = volueValue;
+            }
         }
 
 

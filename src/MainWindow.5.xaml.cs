@@ -9,7 +9,6 @@ using System.Threading;
 using System.ComponentModel; //必须引入
 using DevComponents.DotNetBar;
 using MahApps.Metro.Controls;
-using SPlayer.Skins.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using MahApps.Metro;
 using winform = System.Windows.Forms;

@@ -627,24 +627,5 @@ namespace WpfApplication1
             elisp.SetValue(Canvas.TopProperty, (double)((int)speedpaint.ActualHeight - 20) - 10);
             speedpaint.Children.Add(elisp);
         }
-
-
- 
-        private void btn_add_Click(object sender, RoutedEventArgs e)
-        {
-            try
-            {
-                var dialog = new System.Windows.Forms.FolderBrowserDialog();
-                this.Invoke(() =>
-                {
-                });
-            }
-            catch (Exception)
-            {
-            }
-
-
-
-        }
     }
 }

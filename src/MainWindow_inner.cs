@@ -17,426 +17,6 @@ namespace WpfApplication1 {
     /// </summary>
     public partial class MainWindow : MahApps.Metro.Controls.MetroWindow, System.Windows.Markup.IComponentConnector {
 
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.mainwindow = ((WpfApplication1.MainWindow)(target));
-            
-            #line 11 "..\..\MainWindow.xaml"
-            this.mainwindow.Loaded += new System.Windows.RoutedEventHandler(this.Window_Loaded);
-            
-            #line default
-            #line hidden
-            
-            #line 12 "..\..\MainWindow.xaml"
-            this.mainwindow.Closing += new System.ComponentModel.CancelEventHandler(this.mainwindow_Closing);
-            
-            #line default
-            #line hidden
-            
-            #line 12 "..\..\MainWindow.xaml"
-            this.mainwindow.SizeChanged += new System.Windows.SizeChangedEventHandler(this.mainwindow_SizeChanged);
-            
-            #line default
-            #line hidden
-            
-            #line 14 "..\..\MainWindow.xaml"
-            this.mainwindow.StateChanged += new System.EventHandler(this.Window_StateChanged);
-            
-            #line default
-            #line hidden
-            break;
-            case 2:
-            
-            #line 13 "..\..\MainWindow.xaml"
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CommandBinding_Increase_CanExecute);
-            
-            #line default
-            #line hidden
-            
-            #line 13 "..\..\MainWindow.xaml"
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.CommandBinding_Increase_Executed);
-            
-            #line default
-            #line hidden
-            break;
-            case 3:
-            
-            #line 14 "..\..\MainWindow.xaml"
-            ((System.Windows.Input.CommandBinding)(target)).CanExecute += new System.Windows.Input.CanExecuteRoutedEventHandler(this.CommandBinding_Decrease_CanExecute);
-            
-            #line default
-            #line hidden
-            
-            #line 14 "..\..\MainWindow.xaml"
-            ((System.Windows.Input.CommandBinding)(target)).Executed += new System.Windows.Input.ExecutedRoutedEventHandler(this.CommandBinding_Decrease_Executed);
-            
-            #line default
-            #line hidden
-            break;
-            case 4:
-            
-            #line 17 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.Grid)(target)).PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.test_PreviewKeyDown);
-            
-            #line default
-            #line hidden
-            
-            #line 19 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.Grid)(target)).DragEnter += new System.Windows.DragEventHandler(this.filelist_DragEnter);
-            
-            #line default
-            #line hidden
-            
-            #line 23 "..\..\MainWindow.xaml"
-            ((System.Windows.Controls.Grid)(target)).Drop += new System.Windows.DragEventHandler(this.filelist_Drop);
-            
-            #line default
-            #line hidden
-            break;
-            case 5:
-            this.test = ((System.Windows.Controls.StackPanel)(target));
-            
-            #line 52 "..\..\MainWindow.xaml"
-            this.test.PreviewKeyDown += new System.Windows.Input.KeyEventHandler(this.test_PreviewKeyDown);
-            
-            #line default
-            #line hidden
-            
-            #line 52 "..\..\MainWindow.xaml"
-            this.test.KeyDown += new System.Windows.Input.KeyEventHandler(this.test_KeyDown);
-            
-            #line default
-            #line hidden
-            break;
-            case 6:
-            this.grid1 = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 7:
-            this.gridProgressbar = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 8:
-            this.mov_contrl = ((System.Windows.Controls.Slider)(target));
-            
-            #line 63 "..\..\MainWindow.xaml"
-            this.mov_contrl.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<double>(this.mov_contrl_ValueChanged);
-            
-            #line default
-            #line hidden
-            
-            #line 64 "..\..\MainWindow.xaml"
-            this.mov_contrl.MouseMove += new System.Windows.Input.MouseEventHandler(this.mov_contrl_MouseMove);
-            
-            #line default
-            #line hidden
-            break;
-            case 9:
-            this.speedgrid = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 10:
-            this.spdCuve = ((System.Windows.Controls.Label)(target));
-            break;
-            case 11:
-            this.speedpaint = ((System.Windows.Controls.Canvas)(target));
-            
-            #line 71 "..\..\MainWindow.xaml"
-            this.speedpaint.SizeChanged += new System.Windows.SizeChangedEventHandler(this.speedpaint_SizeChanged);
-            
-            #line default
-            #line hidden
-            break;
-            case 12:
-            this.dataLable = ((System.Windows.Controls.Label)(target));
-            break;
-            case 13:
-            this.timeLable = ((System.Windows.Controls.Label)(target));
-            break;
-            case 14:
-            this.gridRightColumn = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 15:
-            this.btn_max = ((System.Windows.Controls.Button)(target));
-            
-            #line 87 "..\..\MainWindow.xaml"
-            this.btn_max.Click += new System.Windows.RoutedEventHandler(this.btn_max_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 16:
-            this.btn_snapshoot = ((System.Windows.Controls.Button)(target));
-            
-            #line 88 "..\..\MainWindow.xaml"
-            this.btn_snapshoot.Click += new System.Windows.RoutedEventHandler(this.btn_snapshoot_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 17:
-            this.btn_voute = ((System.Windows.Controls.Button)(target));
-            
-            #line 89 "..\..\MainWindow.xaml"
-            this.btn_voute.Click += new System.Windows.RoutedEventHandler(this.btn_voute_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 18:
-            this.volumectrl = ((System.Windows.Controls.Slider)(target));
-            
-            #line 90 "..\..\MainWindow.xaml"
-            this.volumectrl.ValueChanged += new System.Windows.RoutedPropertyChangedEventHandler<double>(this.volume_contrl_ValueChanged);
-            
-            #line default
-            #line hidden
-            break;
-            case 19:
-            this.beilv = ((System.Windows.Controls.Label)(target));
-            break;
-            case 20:
-            this.front_beilv = ((System.Windows.Controls.Label)(target));
-            break;
-            case 21:
-            this.btn_previous = ((System.Windows.Controls.Button)(target));
-            
-            #line 96 "..\..\MainWindow.xaml"
-            this.btn_previous.Click += new System.Windows.RoutedEventHandler(this.btn_previous_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 22:
-            this.btn_speedup_previous = ((System.Windows.Controls.Button)(target));
-            
-            #line 97 "..\..\MainWindow.xaml"
-            this.btn_speedup_previous.Click += new System.Windows.RoutedEventHandler(this.btn_speedup_previous_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 23:
-            this.btn_play_pause = ((System.Windows.Controls.Button)(target));
-            
-            #line 98 "..\..\MainWindow.xaml"
-            this.btn_play_pause.Click += new System.Windows.RoutedEventHandler(this.btn_play_pause_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 24:
-            this.btn_speedup_next = ((System.Windows.Controls.Button)(target));
-            
-            #line 99 "..\..\MainWindow.xaml"
-            this.btn_speedup_next.Click += new System.Windows.RoutedEventHandler(this.btn_speedup_next_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 25:
-            this.btn_next = ((System.Windows.Controls.Button)(target));
-            
-            #line 100 "..\..\MainWindow.xaml"
-            this.btn_next.Click += new System.Windows.RoutedEventHandler(this.btn_next_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 26:
-            this.btn_stop = ((System.Windows.Controls.Button)(target));
-            
-            #line 101 "..\..\MainWindow.xaml"
-            this.btn_stop.Click += new System.Windows.RoutedEventHandler(this.btn_stop_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 27:
-            this.Mediagrid = ((System.Windows.Controls.Grid)(target));
-            
-            #line 113 "..\..\MainWindow.xaml"
-            this.Mediagrid.DragEnter += new System.Windows.DragEventHandler(this.filelist_DragEnter);
-            
-            #line default
-            #line hidden
-            
-            #line 117 "..\..\MainWindow.xaml"
-            this.Mediagrid.Drop += new System.Windows.DragEventHandler(this.filelist_Drop);
-            
-            #line default
-            #line hidden
-            break;
-            case 28:
-            this.myControl = ((Vlc.DotNet.Wpf.VlcControl)(target));
-            
-            #line 120 "..\..\MainWindow.xaml"
-            this.myControl.MouseLeftButtonDown += new System.Windows.Input.MouseButtonEventHandler(this.mediaElement_MouseLeftButtonDown);
-            
-            #line default
-            #line hidden
-            
-            #line 121 "..\..\MainWindow.xaml"
-            this.myControl.SizeChanged += new System.Windows.SizeChangedEventHandler(this.vlc_video_SizeChanged);
-            
-            #line default
-            #line hidden
-            break;
-            case 29:
-            this.gridmenu = ((System.Windows.Controls.Grid)(target));
-            
-            #line 124 "..\..\MainWindow.xaml"
-            this.gridmenu.KeyDown += new System.Windows.Input.KeyEventHandler(this.gridmenu_KeyDown);
-            
-            #line default
-            #line hidden
-            break;
-            case 30:
-            this.filemenu = ((System.Windows.Controls.MenuItem)(target));
-            break;
-            case 31:
-            this.fileopenmenu = ((System.Windows.Controls.MenuItem)(target));
-            
-            #line 129 "..\..\MainWindow.xaml"
-            this.fileopenmenu.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click_fileopen);
-            
-            #line default
-            #line hidden
-            break;
-            case 32:
-            this.filefolderopenmenu = ((System.Windows.Controls.MenuItem)(target));
-            
-            #line 130 "..\..\MainWindow.xaml"
-            this.filefolderopenmenu.Click += new System.Windows.RoutedEventHandler(this.btn_add_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 33:
-            this.exitmenu = ((System.Windows.Controls.MenuItem)(target));
-            
-            #line 132 "..\..\MainWindow.xaml"
-            this.exitmenu.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click_3);
-            
-            #line default
-            #line hidden
-            break;
-            case 34:
-            this.fsettingmenu = ((System.Windows.Controls.MenuItem)(target));
-            
-            #line 135 "..\..\MainWindow.xaml"
-            this.fsettingmenu.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click_2);
-            
-            #line default
-            #line hidden
-            break;
-            case 35:
-            this.fboutmenu = ((System.Windows.Controls.MenuItem)(target));
-            
-            #line 136 "..\..\MainWindow.xaml"
-            this.fboutmenu.Click += new System.Windows.RoutedEventHandler(this.fboutmenu_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 36:
-            this.webview_p = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 37:
-            this.webview = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 38:
-            this.webview1 = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 39:
-            this.datadisplay = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 40:
-            this.btn_search = ((System.Windows.Controls.Button)(target));
-            break;
-            case 41:
-            this.griddatainfo = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 42:
-            this.speedlable = ((System.Windows.Controls.Label)(target));
-            break;
-            case 43:
-            this.spdunit = ((System.Windows.Controls.Label)(target));
-            break;
-            case 44:
-            this.latLable = ((System.Windows.Controls.Label)(target));
-            break;
-            case 45:
-            this.lonLable = ((System.Windows.Controls.Label)(target));
-            break;
-            case 46:
-            this.gridbottomColumn = ((System.Windows.Controls.Grid)(target));
-            break;
-            case 47:
-            this.btn_del = ((System.Windows.Controls.Button)(target));
-            
-            #line 226 "..\..\MainWindow.xaml"
-            this.btn_del.Click += new System.Windows.RoutedEventHandler(this.btn_del_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 48:
-            this.btn_add = ((System.Windows.Controls.Button)(target));
-            
-            #line 228 "..\..\MainWindow.xaml"
-            this.btn_add.Click += new System.Windows.RoutedEventHandler(this.btn_add_Click);
-            
-            #line default
-            #line hidden
-            break;
-            case 49:
-            this.btn_add_file = ((System.Windows.Controls.Button)(target));
-            
-            #line 230 "..\..\MainWindow.xaml"
-            this.btn_add_file.Click += new System.Windows.RoutedEventHandler(this.MenuItem_Click_fileopen);
-            
-            #line default
-            #line hidden
-            break;
-            case 50:
-            this.filelist = ((System.Windows.Controls.DataGrid)(target));
-            
-            #line 232 "..\..\MainWindow.xaml"
-            this.filelist.MouseDoubleClick += new System.Windows.Input.MouseButtonEventHandler(this.filelist_MouseDoubleClick);
-            
-            #line default
-            #line hidden
-            break;
-            case 51:
-            this.fileBtn = ((System.Windows.Controls.DataGridTextColumn)(target));
-            break;
-            case 52:
-            this.filedate = ((System.Windows.Controls.DataGridTextColumn)(target));
-            break;
-            case 53:
-            this.filesize = ((System.Windows.Controls.DataGridTextColumn)(target));
-            break;
-            case 54:
-            this.filepath = ((System.Windows.Controls.DataGridTextColumn)(target));
-            break;
-            case 55:
-            this.spddata = ((System.Windows.Controls.Label)(target));
-            break;
-            case 56:
-            this.gsenseor = ((System.Windows.Controls.Canvas)(target));
-            break;
-            case 57:
-            this.nodata = ((System.Windows.Controls.Label)(target));
-            break;
-            default:
-                this._contentLoaded = true;
-                break;
-            }
-        }
-
         public class MenuHandler : IContextMenuHandler
         {
             public void OnBeforeContextMenu(IWebBrowser browserControl, IBrowser browser, IFrame frame, IContextMenuParams parameters, IMenuModel model)
@@ -468,6 +48,8 @@ namespace WpfApplication1 {
             private string size;
             private string fDate;
             private string filePath;
+            private string fileType;
+            private int fileIndex;
 
             public string FName
             {
@@ -491,6 +73,18 @@ namespace WpfApplication1 {
             {
                 get { return filePath; }
                 set { filePath = value; }
+            }
+
+            public string atype
+            {
+                get { return fileType; }
+                set { fileType = value; }
+            }
+
+            public int index
+            {
+                get { return fileIndex; }
+                set { fileIndex = value; }
             }
         }
 
@@ -563,12 +157,14 @@ namespace WpfApplication1 {
             }
         }
 
+        /// <summary>
+        /// Open Folder: adds the chosen folder's MP4, MOV and TS files that are not listed yet and
+        /// plays the first one added.
+        /// </summary>
         private void btn_add_Click(object sender, RoutedEventArgs e)
         {
-            OpenFileDialog fileDialog = new OpenFileDialog();
-            fileDialog.Multiselect = true;
-            fileDialog.Filter = "MP4文件(*.MP4)|*.MP4|MOV文件(*.MOV)|*.MOV|TS文件(*.TS)|*.TS";
-            if (fileDialog.ShowDialog() == true)
+            var dialog = new System.Windows.Forms.FolderBrowserDialog();
+            if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 int i = -1;
                 int j = -1;
@@ -578,9 +174,11 @@ namespace WpfApplication1 {
                 double size = 0;
 
 
-                if (fileDialog.FileNames.Length == 0) return;
+                string[] fileNames = Directory.GetFiles(dialog.SelectedPath);
+                if (fileNames.Length == 0) return;
                 this.stop_play_moov();
-                foreach (string fName in fileDialog.FileNames)
+                this.tmp_playdex = arraytemp.Count;
+                foreach (string fName in fileNames)
                 {
 
 
@@ -659,6 +257,115 @@ namespace WpfApplication1 {
 
             }
 
+        }
+
+        /// <summary>
+        /// Stops what plays: the reverse-play timer, if it runs, and the player.
+        /// </summary>
+        public void stop_play_moov()
+        {
+            if (timer != null)
+                timer.Stop();
+            myControl.MediaPlayer.Stop();
+        }
+
+        private void btn_max_Click(object sender, RoutedEventArgs e)
+        {
+            UIElement_DoubleClick(sender, null);
+        }
+
+        private void btn_del_Click(object sender, RoutedEventArgs e)
+        {
+            FileListData selected = filelist.SelectedItem as FileListData;
+            if (selected == null)
+                return;
+            arraytemp.Remove(selected);
+            filelist.ItemsSource = null;
+            filelist.ItemsSource = arraytemp;
+        }
+
+        private void filelist_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            FileListData selected = filelist.SelectedItem as FileListData;
+            // As next and previous do, no new file starts while one is being parsed.
+            if (selected == null || praseing != 0)
+                return;
+            Play_index = filelist.SelectedIndex;
+            CurrentPath = selected.filepath + "\\" + selected.FName;
+            string kzm = System.IO.Path.GetExtension(selected.FName).ToUpper();
+            if (kzm.Equals(".MP4")) this.ext_type = 0;
+            if (kzm.Equals(".MOV")) this.ext_type = 1;
+            if (kzm.Equals(".TS")) this.ext_type = 2;
+            PlayNewFile(CurrentPath);
+        }
+
+        /// <summary>
+        /// Dragging the progress slider seeks; its value is in milliseconds, as 0x2037 sets its
+        /// maximum to the length.
+        /// </summary>
+        private void mov_contrl_MouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.LeftButton == MouseButtonState.Pressed && (MediaStatus == 1 || MediaStatus == 2))
+                myControl.MediaPlayer.Time = (long)mov_contrl.Value;
+        }
+
+        private void CommandBinding_Increase_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+
+        /// <summary>
+        /// The slider keeps its value between its minimum and maximum.
+        /// </summary>
+        private void CommandBinding_Increase_Executed(object sender, ExecutedRoutedEventArgs e)
+        {
+            volumectrl.Value += 10;
+        }
+
+        private void CommandBinding_Decrease_CanExecute(object sender, CanExecuteRoutedEventArgs e)
+        {
+            e.CanExecute = true;
+        }
+
+        private void CommandBinding_Decrease_Executed(object sender, ExecutedRoutedEventArgs e)
+        {
+            volumectrl.Value -= 10;
+        }
+
+        /// <summary>
+        /// Esc leaves full screen; other keys do nothing.
+        /// </summary>
+        private void test_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Escape && currentMaxStatus == 1)
+                UIElement_DoubleClick(sender, null);
+        }
+
+        private void test_KeyDown(object sender, KeyEventArgs e)
+        {
+            test_PreviewKeyDown(sender, e);
+        }
+
+        private void gridmenu_KeyDown(object sender, KeyEventArgs e)
+        {
+            test_PreviewKeyDown(sender, e);
+        }
+
+        /// <summary>
+        /// Outside full screen the video keeps the size of its grid, as UIElement_DoubleClick sets
+        /// it when full screen ends.
+        /// </summary>
+        private void mainwindow_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            if (currentMaxStatus == 0)
+            {
+                myControl.Width = Mediagrid.ActualWidth;
+                myControl.Height = Mediagrid.ActualHeight;
+            }
+        }
+
+        private void vlc_video_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
         }
     }
 }

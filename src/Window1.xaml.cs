@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using CefSharp.Wpf;
 using MahApps.Metro.Controls;
-using DevComponents.DotNetBar.Controls;
 using WpfApplication1;
 using Application = System.Windows.Application;
 
