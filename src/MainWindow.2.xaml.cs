@@ -55,7 +55,7 @@ namespace WpfApplication1
                     longitude = (0 - latf).ToString("F5");
                 }
 
-                if (gpsData[0].rmcinfo.NSInd == 'N')
+                if (gpsData[Postion].rmcinfo.NSInd == 'N')
                 {
                     latitude = longf.ToString("F5");
                 }
@@ -106,20 +106,20 @@ namespace WpfApplication1
                             {
                                 // These strings use default formatting, not "F5", so their
                                 // precision differs from the start point's.
-                                longitude = latf.ToString();
+                                longitude = gpsData[i].rmcinfo.jingdu.ToString();
                             }
                             else
                             {
-                                longitude = (0 - latf).ToString();
+                                longitude = (0 - gpsData[i].rmcinfo.jingdu).ToString();
                             }
 
                             if (gpsData[i].rmcinfo.NSInd == 'N')
                             {
-                                latitude = longf.ToString();
+                                latitude = gpsData[i].rmcinfo.weidu.ToString();
                             }
                             else
                             {
-                                latitude = (0 - longf).ToString();
+                                latitude = (0 - gpsData[i].rmcinfo.weidu).ToString();
                             }
                             cmd = "gotoNextPoint(" + latitude + "," + longitude + ")";
                             webBrower.ExecuteScriptAsync(cmd);
@@ -734,20 +734,20 @@ namespace WpfApplication1
                         {
                             if (gpsData_Mov[i].EWInd == 'E')
                             {
-                                longitude = latf.ToString();
+                                longitude = gpsData_Mov[i].jingdu.ToString();
                             }
                             else
                             {
-                                longitude = (0 - latf).ToString();
+                                longitude = (0 - gpsData_Mov[i].jingdu).ToString();
                             }
 
                             if (gpsData_Mov[i].NSInd == 'N')
                             {
-                                latitude = longf.ToString();
+                                latitude = gpsData_Mov[i].weidu.ToString();
                             }
                             else
                             {
-                                latitude = (0 - longf).ToString();
+                                latitude = (0 - gpsData_Mov[i].weidu).ToString();
                             }
                             cmd = "gotoNextPoint(" + latitude + "," + longitude + ")";
                             webBrower.ExecuteScriptAsync(cmd);

@@ -704,7 +704,7 @@ namespace WpfApplication1
                                         obj.index = N;
                                     N++;
 
-                                    obj.filepath = strpath;
+                                    obj.filepath = System.IO.Path.GetDirectoryName(strpath);
                                     obj.FName = strfile;
                                     obj.atype = ext;
                                     filelist.Columns[0].MaxWidth = 250;
