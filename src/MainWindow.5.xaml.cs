@@ -84,6 +84,9 @@ namespace WpfApplication1
             double d = mov_contrl.Value;
             if (MediaStatus == 1)
             {
+                // Only a change the user makes on the slider seeks; 0x2037 and the reverse timer only move it.
+                if (Mouse.LeftButton == MouseButtonState.Pressed && mov_contrl.IsMouseOver)
+                    myControl.MediaPlayer.Time = (long)d;
             }
         }
 

@@ -410,8 +410,8 @@ namespace WpfApplication1
                 btn_next.ToolTip = mlang.valish[15].ToString();
                 btn_speedup_previous.ToolTip = mlang.valish[24].ToString();
                 btn_speedup_next.ToolTip = mlang.valish[25].ToString();
-                btn_add_file.ToolTip = mlang.jplish[26].ToString();
-                btn_add.ToolTip = mlang.jplish[37].ToString();
+                btn_add_file.ToolTip = mlang.valish[26].ToString();
+                btn_add.ToolTip = mlang.valish[37].ToString();
                 btn_del.ToolTip = mlang.valish[27].ToString();
                 if (volueStatus == 0)
                     btn_voute.ToolTip = mlang.valish[38].ToString();
@@ -456,8 +456,8 @@ namespace WpfApplication1
                 btn_next.ToolTip = mlang.twchinese[15].ToString();
                 btn_speedup_previous.ToolTip = mlang.twchinese[24].ToString();
                 btn_speedup_next.ToolTip = mlang.twchinese[25].ToString();
-                btn_add_file.ToolTip = mlang.chinese[26].ToString();
-                btn_add.ToolTip = mlang.chinese[37].ToString();
+                btn_add_file.ToolTip = mlang.twchinese[26].ToString();
+                btn_add.ToolTip = mlang.twchinese[37].ToString();
                 btn_del.ToolTip = mlang.twchinese[27].ToString();
                 if (volueStatus == 0)
                     btn_voute.ToolTip = mlang.twchinese[38].ToString();

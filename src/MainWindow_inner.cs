@@ -251,8 +251,7 @@ namespace WpfApplication1 {
                 this.CurrentPath = arraytemp[i].filepath + '\\' + arraytemp[i].FName;
                 this.Play_index = i;
 
-                this.hwnd = new WindowInteropHelper(this).Handle;
-                SendMessage(hwnd, 8244, 0, 0);
+                PlayNewFile(this.CurrentPath);
 
 
             }
@@ -271,7 +270,7 @@ namespace WpfApplication1 {
 
         private void btn_max_Click(object sender, RoutedEventArgs e)
         {
-            UIElement_DoubleClick(sender, null);
+            panelClick_MouseDoubleClick(sender, null);
         }
 
         private void btn_del_Click(object sender, RoutedEventArgs e)
@@ -279,6 +278,8 @@ namespace WpfApplication1 {
             FileListData selected = filelist.SelectedItem as FileListData;
             if (selected == null)
                 return;
+            if (filelist.SelectedIndex < Play_index)
+                Play_index--;
             arraytemp.Remove(selected);
             filelist.ItemsSource = null;
             filelist.ItemsSource = arraytemp;
@@ -338,7 +339,7 @@ namespace WpfApplication1 {
         private void test_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape && currentMaxStatus == 1)
-                UIElement_DoubleClick(sender, null);
+                panelClick_MouseDoubleClick(sender, null);
         }
 
         private void test_KeyDown(object sender, KeyEventArgs e)
@@ -352,7 +353,7 @@ namespace WpfApplication1 {
         }
 
         /// <summary>
-        /// Outside full screen the video keeps the size of its grid, as UIElement_DoubleClick sets
+        /// Outside full screen the video keeps the size of its grid, as panelClick_MouseDoubleClick sets
         /// it when full screen ends.
         /// </summary>
         private void mainwindow_SizeChanged(object sender, SizeChangedEventArgs e)
