@@ -573,11 +573,10 @@ namespace WpfApplication1
                             {
                                 strtemp = filedata.filepath + "\\" + filedata.FName;
                                 // For MP4/MOV, the add is refused as soon as any listed entry has
-                                // exactly the same extension string; a matching entry of a
-                                // different case does not trigger this.
+                                // another extension, whatever its case.
                                 if (ext.Equals(".MOV") || ext.Equals(".mp4") || ext.Equals(".mov") || ext.Equals(".MP4"))
                                 {
-                                    if (ext.Equals(filedata.atype))
+                                    if (!ext.Equals(System.IO.Path.GetExtension(filedata.FName), StringComparison.OrdinalIgnoreCase))
                                     {
                                         this.Invoke(() =>
                                         {
@@ -589,7 +588,7 @@ namespace WpfApplication1
                                 }
 
                                 // Duplicates are found by comparing against filepath + "\\" +
-                                // FName, which works only because filepath is given the full path.
+                                // FName, the listed file's full path.
                                 if (strpath.Equals(strtemp))
                                 {
                                     this.Invoke(() =>
@@ -609,9 +608,8 @@ namespace WpfApplication1
                             else
                                 obj.index = arraytemp.Count;
                            
-                            // filepath is given the full path, including the file name, as stored
-                            // here.
-                            obj.filepath = strpath;
+                            // filepath is the file's folder; the players join it with FName.
+                            obj.filepath = System.IO.Path.GetDirectoryName(strpath);
                             obj.FName = strfile;
                             obj.atype = ext;
                             filelist.Columns[0].MaxWidth = 250;

@@ -623,12 +623,12 @@ namespace WpfApplication1
                         mdata.Size = m_filesize.ToString("f1") + "M";
                         mdata.filepath = System.IO.Path.GetDirectoryName(fileinfo.FullName);
                         int SFlag = 0;
-                        // Duplicates are detected by file name only, so a file with the same name
-                        // from a different folder is not added. OLD only ever reaches 1, however
-                        // many duplicates are found.
+                        // Duplicates are detected by folder and file name, so a file with the same
+                        // name from a different folder is still added. OLD only ever reaches 1,
+                        // however many duplicates are found.
                         for (int j = 0; j < arraytemp.Count; j++)
                         {
-                            if (arraytemp[j].FName.Equals(fileinfo.Name))
+                            if ((arraytemp[j].filepath + "\\" + arraytemp[j].FName).Equals(fileinfo.FullName))
                             {
                                 SFlag++;
                                 if (OLD == 0)

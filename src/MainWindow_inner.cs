@@ -198,7 +198,7 @@ namespace WpfApplication1 {
                         int flag = 0;
                         for (int k = 0; k < arraytemp.Count; k++)
                         {
-                            if (arraytemp[k].FName.Equals(fileInfo.Name))
+                            if ((arraytemp[k].filepath + '\\' + arraytemp[k].FName).Equals(fileInfo.FullName))
                             {
                                 flag++;
                                 if (chongfu_ff == 0)
