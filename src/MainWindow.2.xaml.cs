@@ -309,8 +309,7 @@ namespace WpfApplication1
                 txtunit.Foreground = new SolidColorBrush(Colors.White);
                 speedpaint.Children.Add(txtunit);
                 // Recordings of up to 180 s use a 1-3 minute axis with one point per second.
-                // Recordings of 241-1200 s use a 5-20 minute axis sampled every 5 s. Other lengths
-                // leave TimeCureveMode at its previous value and add no time labels.
+                // Longer recordings use a 5-20 minute axis sampled every 5 s.
                 if (totalSecs <= 180)
                 {
                     Label txt1 = new Label();
@@ -344,7 +343,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(txt4);
                     TimeCureveMode = 1;
                 }
-                else if ((totalSecs > 240) && (totalSecs <= 1200))
+                else if (totalSecs > 180)
                 {
                     Label txt1 = new Label();
                     Label txt2 = new Label();
@@ -386,7 +385,7 @@ namespace WpfApplication1
                 }
                 // The speed scale full range is 50, 100, 150 or 200 km/h, picked from the maximum.
                 // The labels step by a fifth of the range, at y = 0, 15, 35, 55, 75 and 95. Above
-                // 200, SpeedCureveMode keeps its previous value.
+                // 200 the 200 scale is kept.
                 if (max_speed <= 49)
                 {
                     Label txt1 = new Label();
@@ -524,7 +523,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(txt_end);
                     SpeedCureveMode = 3;
                 }
-                else if ((max_speed > 149) && (max_speed <= 200))
+                else if (max_speed > 149)
                 {
                     Label txt1 = new Label();
                     Label txt2 = new Label();
@@ -944,7 +943,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(txt4);
                     TimeCureveMode = 1;
                 }
-                else if ((totalSecs > 240) && (totalSecs <= 1200))
+                else if (totalSecs > 180)
                 {
                     Label txt1 = new Label();
                     Label txt2 = new Label();
@@ -1121,7 +1120,7 @@ namespace WpfApplication1
                     speedpaint.Children.Add(txt_end);
                     SpeedCureveMode = 3;
                 }
-                else if ((max_speed > 149) && (max_speed <= 200))
+                else if (max_speed > 149)
                 {
                     Label txt1 = new Label();
                     Label txt2 = new Label();

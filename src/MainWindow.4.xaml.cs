@@ -254,7 +254,6 @@ namespace WpfApplication1
                         }
                     }
                     int vpmax = (int)(vp*1);
-                    vpmax = 0;
                    
 
                 txtunit.FontSize =8;
@@ -303,7 +302,7 @@ namespace WpfApplication1
                         speedpaint.Children.Add(txt13);
                         speedpaint.Children.Add(txt14);
                     }
-                    else if (totalSecs > 240 && totalSecs <= 1200)
+                    else if (totalSecs > 180)
                     {
                         Label txt1 = new Label();
                         txt1.FontSize = 8;
@@ -474,7 +473,7 @@ namespace WpfApplication1
 
                     SpeedCureveMode = 3;
                 }
-                else if (vpmax > 150 && vpmax <= 200)
+                else if (vpmax > 149)
                     {
                         Label txt1 = new Label();
                         txt1.FontSize = 8;

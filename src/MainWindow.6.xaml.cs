@@ -179,11 +179,10 @@ namespace WpfApplication1
             }
             else
             {
-                // Trips longer than 240 s and up to 1200 s get 5, 10, 15 and 20 minute ticks at
-                // fixed 60 px steps rather than thirds of the width. This branch also switches the
-                // curve to five-second sampling through TimeCureveMode = 2. Lengths between 181
-                // and 240 s take neither branch, and TimeCureveMode keeps its prior value.
-                if (totalSecs > 240 && totalSecs <= 1200)
+                // Longer trips get 5, 10, 15 and 20 minute ticks at fixed 60 px steps rather than
+                // thirds of the width. This branch also switches the curve to five-second sampling
+                // through TimeCureveMode = 2.
+                if (totalSecs > 180)
                 {
                     Label label31 = new Label();
                     label31.FontSize = 8;
@@ -372,9 +371,8 @@ namespace WpfApplication1
                     }
                     else
                     {
-                        // Above 200 no branch matches, so no speed labels are added and
-                        // SpeedCureveMode keeps whatever value it already had.
-                        if (v > 149 && v <= 200)
+                        // Above 200 the 200 scale is kept.
+                        if (v > 149)
                         {
                             Label label = new Label();
                             label.FontSize = 8;
