@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
@@ -48,20 +49,20 @@ namespace WpfApplication1
                 {
                     // "F5" keeps five decimal places, so every script argument has the same
                     // precision.
-                    longitude = latf.ToString("F5");
+                    longitude = latf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    longitude = (0 - latf).ToString("F5");
+                    longitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
                 if (gpsData[Postion].rmcinfo.NSInd == 'N')
                 {
-                    latitude = longf.ToString("F5");
+                    latitude = longf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    latitude = (0 - longf).ToString("F5");
+                    latitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
 
@@ -75,14 +76,14 @@ namespace WpfApplication1
                     double[] correct_latlon;
                     // The result is read as [latitude, longitude], in the same order as the
                     // arguments.
-                    correct_latlon = GPSUtil.gps84_To_Gcj02(Double.Parse(latitude), Double.Parse(longitude));
+                    correct_latlon = GPSUtil.gps84_To_Gcj02(Double.Parse(latitude, CultureInfo.InvariantCulture), Double.Parse(longitude, CultureInfo.InvariantCulture));
 
                     try
                     {
                         // An exception from indexing or formatting is swallowed here, and the
                         // unconverted strings are kept.
-                        latitude = correct_latlon[0].ToString("F5");
-                        longitude = correct_latlon[1].ToString("F5");
+                        latitude = correct_latlon[0].ToString("F5", CultureInfo.InvariantCulture);
+                        longitude = correct_latlon[1].ToString("F5", CultureInfo.InvariantCulture);
                     }
                     catch (Exception e)
                     {
@@ -106,20 +107,20 @@ namespace WpfApplication1
                             {
                                 // These strings use default formatting, not "F5", so their
                                 // precision differs from the start point's.
-                                longitude = gpsData[i].rmcinfo.jingdu.ToString();
+                                longitude = gpsData[i].rmcinfo.jingdu.ToString(CultureInfo.InvariantCulture);
                             }
                             else
                             {
-                                longitude = (0 - gpsData[i].rmcinfo.jingdu).ToString();
+                                longitude = (0 - gpsData[i].rmcinfo.jingdu).ToString(CultureInfo.InvariantCulture);
                             }
 
                             if (gpsData[i].rmcinfo.NSInd == 'N')
                             {
-                                latitude = gpsData[i].rmcinfo.weidu.ToString();
+                                latitude = gpsData[i].rmcinfo.weidu.ToString(CultureInfo.InvariantCulture);
                             }
                             else
                             {
-                                latitude = (0 - gpsData[i].rmcinfo.weidu).ToString();
+                                latitude = (0 - gpsData[i].rmcinfo.weidu).ToString(CultureInfo.InvariantCulture);
                             }
                             cmd = "gotoNextPoint(" + latitude + "," + longitude + ")";
                             webBrower.ExecuteScriptAsync(cmd);
@@ -135,7 +136,7 @@ namespace WpfApplication1
                 {
                     // outOfChina decides the last mapinitialize argument: 0 when true, 1 when
                     // false.
-                    bool isFalse = GPSUtil.outOfChina(Double.Parse(latitude), Double.Parse(longitude));
+                    bool isFalse = GPSUtil.outOfChina(Double.Parse(latitude, CultureInfo.InvariantCulture), Double.Parse(longitude, CultureInfo.InvariantCulture));
                     string cmd = "";
                     if (isFalse)
                     {
@@ -702,20 +703,20 @@ namespace WpfApplication1
 
                 if (gpsData_Mov[Postion].EWInd == 'E')
                 {
-                    longitude = latf.ToString("F5");
+                    longitude = latf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    longitude = (0 - latf).ToString("F5");
+                    longitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
                 if (gpsData_Mov[Postion].NSInd == 'N')
                 {
-                    latitude = longf.ToString("F5");
+                    latitude = longf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    latitude = (0 - longf).ToString("F5");
+                    latitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
 
@@ -733,20 +734,20 @@ namespace WpfApplication1
                         {
                             if (gpsData_Mov[i].EWInd == 'E')
                             {
-                                longitude = gpsData_Mov[i].jingdu.ToString();
+                                longitude = gpsData_Mov[i].jingdu.ToString(CultureInfo.InvariantCulture);
                             }
                             else
                             {
-                                longitude = (0 - gpsData_Mov[i].jingdu).ToString();
+                                longitude = (0 - gpsData_Mov[i].jingdu).ToString(CultureInfo.InvariantCulture);
                             }
 
                             if (gpsData_Mov[i].NSInd == 'N')
                             {
-                                latitude = gpsData_Mov[i].weidu.ToString();
+                                latitude = gpsData_Mov[i].weidu.ToString(CultureInfo.InvariantCulture);
                             }
                             else
                             {
-                                latitude = (0 - gpsData_Mov[i].weidu).ToString();
+                                latitude = (0 - gpsData_Mov[i].weidu).ToString(CultureInfo.InvariantCulture);
                             }
                             cmd = "gotoNextPoint(" + latitude + "," + longitude + ")";
                             webBrower.ExecuteScriptAsync(cmd);
@@ -760,7 +761,7 @@ namespace WpfApplication1
                 }
                 else if (mapindex.Equals("1"))
                 {
-                    bool isFalse = GPSUtil.outOfChina(Double.Parse(latitude), Double.Parse(longitude));
+                    bool isFalse = GPSUtil.outOfChina(Double.Parse(latitude, CultureInfo.InvariantCulture), Double.Parse(longitude, CultureInfo.InvariantCulture));
                     string cmd = "";
                     if (isFalse)
                     {

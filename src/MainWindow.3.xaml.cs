@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -86,22 +87,22 @@ namespace WpfApplication1
                         // latval holds the east-west value and lonval the north-south value, the
                         // reverse of what their names suggest; the swap into Latlable and Lonlable
                         // below undoes this for display.
-                        latval = lng.ToString("F5");
+                        latval = lng.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        latval = (0 - lng).ToString("F5");
+                        latval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     // Any letter other than 'N', including an empty char, makes the value
                     // negative.
                     if (gpsData[Postion].rmcinfo.NSInd == 'N')
                     {
-                        lonval = lat.ToString("F5");
+                        lonval = lat.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        lonval = (0 - lat).ToString("F5");
+                        lonval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     // From here on, Latlable holds the signed north-south value and Lonlable the
@@ -123,8 +124,7 @@ namespace WpfApplication1
                     if (gpsData[Postion].rmcinfo.jingdu != 0 && gpsData[Postion].rmcinfo.weidu != 0)
                     {
                         // Every call passes the values as bare numbers formatted with "F5" under
-                        // the current culture, so the page script has to accept the current
-                        // culture's decimal separator.
+                        // the invariant culture, so the decimal separator is always a point.
                         string gotoNextPoint = "gotoNextPoint(" + Latlable + "," + Lonlable + ")";
                         webBrower.ExecuteScriptAsync(gotoNextPoint);
 
@@ -142,10 +142,10 @@ namespace WpfApplication1
                         {
                             // Provider "2" gets its points from GPSUtil.gps84_To_Gcj02 rather than
                             // from the raw values. double.Parse reads back the "F5" strings in the
-                            // same culture that wrote them.
-                            double[] temp = GPSUtil.gps84_To_Gcj02(double.Parse(Latlable), double.Parse(Lonlable));
-                            Latlable = temp[0].ToString("F5");
-                            Lonlable = temp[1].ToString("F5");
+                            // invariant culture that wrote them.
+                            double[] temp = GPSUtil.gps84_To_Gcj02(double.Parse(Latlable, CultureInfo.InvariantCulture), double.Parse(Lonlable, CultureInfo.InvariantCulture));
+                            Latlable = temp[0].ToString("F5", CultureInfo.InvariantCulture);
+                            Lonlable = temp[1].ToString("F5", CultureInfo.InvariantCulture);
                             gotoNextPoint = "gotoNextPoint(" + Latlable + "," + Lonlable + ")";
                             webBrower.ExecuteScriptAsync(gotoNextPoint);
 
@@ -290,20 +290,20 @@ namespace WpfApplication1
 
                     if (gpsData_Mov[Postion].EWInd == 'E')
                     {
-                        latval = lng.ToString("F5");
+                        latval = lng.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        latval = (0 - lng).ToString("F5");
+                        latval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     if (gpsData_Mov[Postion].NSInd == 'N')
                     {
-                        lonval = lat.ToString("F5");
+                        lonval = lat.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        lonval = (0 - lat).ToString("F5");
+                        lonval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     Latlable = lonval;
