@@ -471,11 +471,11 @@ namespace WpfApplication1
 
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
-            // Cef.Initialize may only run once per process, so a second click on this button would
-            // initialize Cef again.
+            // Cef.Initialize may only run once per process, so it is skipped once Cef is up.
             CefSharp.CefSettings settings = new CefSharp.CefSettings();
             // Initialize cef with the provided settings
-            CefSharp.Cef.Initialize(settings);
+            if (!CefSharp.Cef.IsInitialized)
+                CefSharp.Cef.Initialize(settings);
 
             webBrower = new CefSharp.Wpf.ChromiumWebBrowser();
 
@@ -520,14 +520,13 @@ namespace WpfApplication1
                 }
 
                 // Exit(0) ends the process even if window or thread cleanup is still pending.
-                // Exceptions thrown before it are swallowed by the catch, which then skips the
-                // Exit.
+                // Exceptions thrown before it are swallowed by the catch, which then exits too.
                 System.Environment.Exit(0);
 
             }
             catch (Exception ex)
             {
-
+                System.Environment.Exit(0);
             }
         }
 
@@ -803,8 +802,9 @@ namespace WpfApplication1
                             timer_delay = new System.Windows.Threading.DispatcherTimer();
                         isplaying = 1;
                         timer_delay.Interval = TimeSpan.FromSeconds(2);
-                        // A new Tick handler is added on every click while the same timer object
-                        // is reused.
+                        // The timer object is reused, so the Tick handler is removed before it is
+                        // added again.
+                        timer_delay.Tick -= new EventHandler(timer_delay_tick);
                         timer_delay.Tick += new EventHandler(timer_delay_tick);
                         timer_delay.Start();
 

@@ -65,6 +65,7 @@ namespace WpfApplication1
                         isplaying = 1;
                         // The two-second window ends in timer_delay_tick, which clears isplaying.
                         timer_delay.Interval = TimeSpan.FromSeconds(2);
+                        timer_delay.Tick -= new EventHandler(timer_delay_tick);
                         timer_delay.Tick += new EventHandler(timer_delay_tick);
                         timer_delay.Start();
                         PlayNewFile(CurrentPath);

@@ -10,11 +10,14 @@ namespace CefSharp
 {
     public static class Cef
     {
+        public static bool IsInitialized { get; private set; }
+
         /// <summary>
         /// There is no browser process to start.
         /// </summary>
         public static void Initialize(CefSettings settings)
         {
+            IsInitialized = true;
         }
 
         public static void Shutdown()
