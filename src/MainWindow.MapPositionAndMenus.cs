@@ -84,31 +84,28 @@ namespace WpfApplication1
                     // other than 'E' is shown as negative, e.g. 116.4 with 'W' gives "-116.40000".
                     if (gpsData[Postion].rmcinfo.EWInd == 'E')
                     {
-                        // latval holds the east-west value and lonval the north-south value, the
-                        // reverse of what their names suggest; the swap into Latlable and Lonlable
-                        // below undoes this for display.
-                        latval = lng.ToString("F5", CultureInfo.InvariantCulture);
+                        lonval = lng.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        latval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
+                        lonval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     // Any letter other than 'N', including an empty char, makes the value
                     // negative.
                     if (gpsData[Postion].rmcinfo.NSInd == 'N')
                     {
-                        lonval = lat.ToString("F5", CultureInfo.InvariantCulture);
+                        latval = lat.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        lonval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
+                        latval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     // From here on, Latlable holds the signed north-south value and Lonlable the
                     // signed east-west value.
-                    Latlable = lonval;
-                    Lonlable = latval;
+                    Latlable = latval;
+                    Lonlable = lonval;
 
                     latLable.Content = Latlable;
                     lonLable.Content = Lonlable;
@@ -128,14 +125,14 @@ namespace WpfApplication1
                         string gotoNextPoint = "gotoNextPoint(" + Latlable + "," + Lonlable + ")";
                         webBrower.ExecuteScriptAsync(gotoNextPoint);
 
-                        // mapindex picks the map provider. Provider "1" gets lonval,latval, which
+                        // mapindex picks the map provider. Provider "1" gets latval,lonval, which
                         // holds the same values as Latlable,Lonlable.
                         if (mapindex.Equals("1"))
                         {
-                            gotoNextPoint = "gotoNextPoint(" + lonval + "," + latval + ")";
+                            gotoNextPoint = "gotoNextPoint(" + latval + "," + lonval + ")";
                             webBrower.ExecuteScriptAsync(gotoNextPoint);
 
-                            string setLineNewPoint = "setLineNewPoint(" + lonval + "," + latval + ")";
+                            string setLineNewPoint = "setLineNewPoint(" + latval + "," + lonval + ")";
                             webBrower.ExecuteScriptAsync(setLineNewPoint);
                         }
                         else if (mapindex.Equals("2"))
@@ -232,8 +229,8 @@ namespace WpfApplication1
                             else
                                 diff_postion = Postion;
                             // The horizontal position is the centring margin plus the offset times
-                            // xxx. elispleft is truncated to int.
-                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + diff_postion * xxx);
+                            // speedSampleWidth. elispleft is truncated to int.
+                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + diff_postion * speedSampleWidth);
                         }
                         else if (TimeCureveMode == 2)
                         {
@@ -290,24 +287,24 @@ namespace WpfApplication1
 
                     if (gpsData_Mov[Postion].EWInd == 'E')
                     {
-                        latval = lng.ToString("F5", CultureInfo.InvariantCulture);
+                        lonval = lng.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        latval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
+                        lonval = (0 - lng).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
                     if (gpsData_Mov[Postion].NSInd == 'N')
                     {
-                        lonval = lat.ToString("F5", CultureInfo.InvariantCulture);
+                        latval = lat.ToString("F5", CultureInfo.InvariantCulture);
                     }
                     else
                     {
-                        lonval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
+                        latval = (0 - lat).ToString("F5", CultureInfo.InvariantCulture);
                     }
 
-                    Latlable = lonval;
-                    Lonlable = latval;
+                    Latlable = latval;
+                    Lonlable = lonval;
 
                     latLable.Content = Latlable;
                     lonLable.Content = Lonlable;
@@ -324,10 +321,10 @@ namespace WpfApplication1
                         // before the provider check.
                         if (mapindex.Equals("1"))
                         {
-                            string gotoNextPoint = "gotoNextPoint(" + lonval + "," + latval + ")";
+                            string gotoNextPoint = "gotoNextPoint(" + latval + "," + lonval + ")";
                             webBrower.ExecuteScriptAsync(gotoNextPoint);
 
-                            string setLineNewPoint = "setLineNewPoint(" + lonval + "," + latval + ")";
+                            string setLineNewPoint = "setLineNewPoint(" + latval + "," + lonval + ")";
                             webBrower.ExecuteScriptAsync(setLineNewPoint);
                         }
                         else if (mapindex.Equals("2"))
@@ -398,7 +395,7 @@ namespace WpfApplication1
                             ZSpeed.StrokeThickness = 1;
                             // This branch has no 180-record offset jump, unlike time mode 1 in the
                             // type 0/2 branch.
-                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + Postion * xxx);
+                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + Postion * speedSampleWidth);
                         }
                         else if (TimeCureveMode == 2)
                         {

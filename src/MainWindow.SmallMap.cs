@@ -37,11 +37,8 @@ namespace WpfApplication1
             if ((ext_type == 0) || (ext_type == 2))
             {
 
-                // latf holds jingdu and is written into the longitude string, while longf holds
-                // weidu and is written into latitude. The local names are the reverse of how the
-                // values are used.
-                latf = (float)(gpsData[Postion].rmcinfo.jingdu * 1.0f);
-                longf = (float)(gpsData[Postion].rmcinfo.weidu * 1.0f);
+                longf = (float)(gpsData[Postion].rmcinfo.jingdu * 1.0f);
+                latf = (float)(gpsData[Postion].rmcinfo.weidu * 1.0f);
 
                 // The hemisphere letter sets the sign: 'E' keeps the value positive and anything
                 // else negates it, so 113.12345 with 'W' becomes "-113.12345".
@@ -49,20 +46,20 @@ namespace WpfApplication1
                 {
                     // "F5" keeps five decimal places, so every script argument has the same
                     // precision.
-                    longitude = latf.ToString("F5", CultureInfo.InvariantCulture);
+                    longitude = longf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    longitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
+                    longitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
                 if (gpsData[Postion].rmcinfo.NSInd == 'N')
                 {
-                    latitude = longf.ToString("F5", CultureInfo.InvariantCulture);
+                    latitude = latf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    latitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
+                    latitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
 
@@ -578,7 +575,7 @@ namespace WpfApplication1
                     Line nextp = new Line();
                     UInt32 gsudu = 0;
                     // In mode 2 the index is rounded down to a multiple of 5, so seconds 5 to 9
-                    // all read sample 5 and share the x position (index / 5) * xxx.
+                    // all read sample 5 and share the x position (index / 5) * speedSampleWidth.
                     if (TimeCureveMode == 1)
                         gsudu = (uint)gpsData[index].rmcinfo.sudu;
                     else if (TimeCureveMode == 2)
@@ -597,7 +594,7 @@ namespace WpfApplication1
                     int h = (int)speed1;
                     if (TimeCureveMode == 1)
                     {
-                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * xxx;
+                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * speedSampleWidth;
                         // y = ActualHeight - 20 - speed * (ActualHeight - 30) / range. For
                         // example, with height 140, range 100 and speed 50: 140 - 20 - 55 = 65.
                         // Speeds above the range go past the top border.
@@ -609,7 +606,7 @@ namespace WpfApplication1
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 150.0));
                         else if (SpeedCureveMode == 4)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 200.0));
-                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * xxx;
+                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * speedSampleWidth;
                         // Y2 is one pixel below Y1, so each sample is drawn as a 1 px mark.
                         if (SpeedCureveMode == 1)
                             nextp.Y2 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0)) + 1;
@@ -640,7 +637,7 @@ namespace WpfApplication1
                     }
                     else if (TimeCureveMode == 2)
                     {
-                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * xxx;
+                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0));
                         else if (SpeedCureveMode == 2)
@@ -649,7 +646,7 @@ namespace WpfApplication1
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 150.0));
                         else if (SpeedCureveMode == 4)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 200.0));
-                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * xxx;
+                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y2 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0)) + 1;
                         else if (SpeedCureveMode == 2)
@@ -698,25 +695,25 @@ namespace WpfApplication1
             // map "2", and its start-point date, time and speed come from gpsData_Mov.
             if (ext_type == 1)
             {
-                latf = (float)(gpsData_Mov[Postion].jingdu * 1.0f);
-                longf = (float)(gpsData_Mov[Postion].weidu * 1.0f);
+                longf = (float)(gpsData_Mov[Postion].jingdu * 1.0f);
+                latf = (float)(gpsData_Mov[Postion].weidu * 1.0f);
 
                 if (gpsData_Mov[Postion].EWInd == 'E')
                 {
-                    longitude = latf.ToString("F5", CultureInfo.InvariantCulture);
+                    longitude = longf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    longitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
+                    longitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
                 if (gpsData_Mov[Postion].NSInd == 'N')
                 {
-                    latitude = longf.ToString("F5", CultureInfo.InvariantCulture);
+                    latitude = latf.ToString("F5", CultureInfo.InvariantCulture);
                 }
                 else
                 {
-                    latitude = (0 - longf).ToString("F5", CultureInfo.InvariantCulture);
+                    latitude = (0 - latf).ToString("F5", CultureInfo.InvariantCulture);
                 }
 
 
@@ -1188,7 +1185,7 @@ namespace WpfApplication1
                     int h = (int)speed1;
                     if (TimeCureveMode == 1)
                     {
-                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * xxx;
+                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0));
                         else if (SpeedCureveMode == 2)
@@ -1197,7 +1194,7 @@ namespace WpfApplication1
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 150.0));
                         else if (SpeedCureveMode == 4)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 200.0));
-                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * xxx;
+                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + index * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y2 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0)) + 1;
                         else if (SpeedCureveMode == 2)
@@ -1224,7 +1221,7 @@ namespace WpfApplication1
                     }
                     else if (TimeCureveMode == 2)
                     {
-                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * xxx;
+                        nextp.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0));
                         else if (SpeedCureveMode == 2)
@@ -1233,7 +1230,7 @@ namespace WpfApplication1
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 150.0));
                         else if (SpeedCureveMode == 4)
                             nextp.Y1 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 200.0));
-                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * xxx;
+                        nextp.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + (index / 5) * speedSampleWidth;
                         if (SpeedCureveMode == 1)
                             nextp.Y2 = (int)speedpaint.ActualHeight - 20 - (int)(speed1 * (((float)speedpaint.ActualHeight - 30) * 1.0 / 50.0)) + 1;
                         else if (SpeedCureveMode == 2)

@@ -447,7 +447,7 @@ namespace WpfApplication1
                 {
                     // In five-second mode every index in a block reads the block's first sample;
                     // for example, ind 7 reads gpsData[5]. The five samples also share one x
-                    // position, because X uses ind / 5 * xxx.
+                    // position, because X uses ind / 5 * speedSampleWidth.
                     sudu = (float)(gpsData[ind / 5 * 5].rmcinfo.sudu * 1.852);
                 }
 
@@ -471,7 +471,7 @@ namespace WpfApplication1
                 if (TimeCureveMode == 1)
                 {
 
-                    mpline.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind * xxx;
+                    mpline.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind * speedSampleWidth;
                     //Y轴在图中的数据计算
                     if (SpeedCureveMode == 1)
                     {
@@ -495,7 +495,7 @@ namespace WpfApplication1
                     }
 
 
-                    mpline.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind * xxx;
+                    mpline.X2 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind * speedSampleWidth;
                     if (SpeedCureveMode == 1)
                     {
                         // Y2 is one pixel below Y1, which makes each sample a 1 px stub at its
@@ -539,9 +539,9 @@ namespace WpfApplication1
                 else if (TimeCureveMode == 2)
                 {
 
-                    // The same y mapping as per-second mode applies here, but x advances by xxx
+                    // The same y mapping as per-second mode applies here, but x advances by speedSampleWidth
                     // only once every five samples.
-                    mpline.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind / 5 * xxx;
+                    mpline.X1 = ((int)speedpaint.ActualWidth - speedareaWidth) / 2 + ind / 5 * speedSampleWidth;
                     //Y轴在图中的数据计算
                     if (SpeedCureveMode == 1)
                     {
@@ -563,7 +563,7 @@ namespace WpfApplication1
                     }
 
 
-                    mpline.X2 = ((int)speedpaint.ActualWidth- speedareaWidth) / 2 + ind / 5 * xxx;
+                    mpline.X2 = ((int)speedpaint.ActualWidth- speedareaWidth) / 2 + ind / 5 * speedSampleWidth;
                     if (SpeedCureveMode == 1)
                     {
                         mpline.Y2 = (double)((int)speedpaint.ActualHeight - 20 - (int)(datav * (((float)speedpaint.ActualHeight - 30f) / 50.0)) + 1);
