@@ -289,7 +289,7 @@ namespace WpfApplication1 {
         {
             FileListData selected = filelist.SelectedItem as FileListData;
             // As next and previous do, no new file starts while one is being parsed.
-            if (selected == null || praseing != 0)
+            if (selected == null || parsing != 0)
                 return;
             Play_index = filelist.SelectedIndex;
             CurrentPath = selected.filepath + "\\" + selected.FName;

@@ -31,7 +31,7 @@ namespace WpfApplication1
             return;
         }
 
-        public void UpdateMapPostion()
+        public void UpdateMapPosition()
         {
             string latval="";
             string lonval="";
@@ -765,8 +765,8 @@ namespace WpfApplication1
                 if (isplaying == 1)
                     return;
 
-                // Switching is refused while praseing is nonzero.
-                if (praseing != 0)
+                // Switching is refused while parsing is nonzero.
+                if (parsing != 0)
                     return;
 
                 this.Invoke(() =>
@@ -878,7 +878,7 @@ namespace WpfApplication1
                 // The paused time is kept only when play_mode is not 2; resuming sets play_mode
                 // back to 0.
                 if (play_mode != 2)
-                    cuurent_pos = myControl.MediaPlayer.Time;
+                    current_pos = myControl.MediaPlayer.Time;
 
             }
             else

@@ -118,7 +118,7 @@ namespace WpfApplication1
                         }
                         // Parsing is marked idle before playback starts, so a new parse request is
                         // accepted from here on.
-                        praseing = 0;
+                        parsing = 0;
                         IntPtr windowHandle = new WindowInteropHelper(this).Handle;
                         // SendMessage does not return until the 0x2035 handler has run on this
                         // window, so playback has restarted before this handler returns.
@@ -127,12 +127,12 @@ namespace WpfApplication1
                     break;
                 case (0x2034):
                     {
-                        // praseing blocks a second parse while one is running. It is cleared only
+                        // parsing blocks a second parse while one is running. It is cleared only
                         // by the completion handler above, so a parse that never completes leaves
                         // new requests ignored.
-                        if (praseing == 0)
+                        if (parsing == 0)
                         {
-                            praseing = 1 ;
+                            parsing = 1 ;
                             // The window handle is registered before parsing starts, because
                             // completion comes back to this window as message 0x2033.
                             RisterHandle(hwnd);
@@ -180,7 +180,7 @@ namespace WpfApplication1
                     break;
                 case (0x2036):
                     {
-                        UpdateMapPostion();
+                        UpdateMapPosition();
                     }
                     break;
                 case (0x2037):
@@ -276,9 +276,9 @@ namespace WpfApplication1
                 spddata.Content = mlang.chinese[32].ToString();
                 spdCuve.Content = mlang.chinese[33].ToString();
                 btn_snapshoot.ToolTip = mlang.chinese[17].ToString();
-                // The tooltip follows volueStatus, so UpdateUI has to run again after the volume
+                // The tooltip follows volumeStatus, so UpdateUI has to run again after the volume
                 // state changes for the tooltip to match.
-                if(volueStatus==0)
+                if(volumeStatus==0)
                     btn_voute.ToolTip = mlang.chinese[38].ToString();
                 else
                     btn_voute.ToolTip = mlang.chinese[39].ToString();
@@ -320,7 +320,7 @@ namespace WpfApplication1
                 btn_speedup_next.ToolTip = mlang.english[25].ToString();
                 btn_add_file.ToolTip = mlang.english[26].ToString();
                 btn_add.ToolTip = mlang.english[37].ToString();
-                if (volueStatus == 0)
+                if (volumeStatus == 0)
                     btn_voute.ToolTip = mlang.english[38].ToString();
                 else
                     btn_voute.ToolTip = mlang.english[39].ToString();
@@ -367,7 +367,7 @@ namespace WpfApplication1
                 btn_add_file.ToolTip = mlang.jplish[26].ToString();
                 btn_add.ToolTip = mlang.jplish[37].ToString();
                 btn_del.ToolTip = mlang.jplish[27].ToString();
-                if (volueStatus == 0)
+                if (volumeStatus == 0)
                     btn_voute.ToolTip = mlang.jplish[38].ToString();
                 else
                     btn_voute.ToolTip = mlang.jplish[39].ToString();
@@ -413,7 +413,7 @@ namespace WpfApplication1
                 btn_add_file.ToolTip = mlang.valish[26].ToString();
                 btn_add.ToolTip = mlang.valish[37].ToString();
                 btn_del.ToolTip = mlang.valish[27].ToString();
-                if (volueStatus == 0)
+                if (volumeStatus == 0)
                     btn_voute.ToolTip = mlang.valish[38].ToString();
                 else
                     btn_voute.ToolTip = mlang.valish[39].ToString();
@@ -459,7 +459,7 @@ namespace WpfApplication1
                 btn_add_file.ToolTip = mlang.twchinese[26].ToString();
                 btn_add.ToolTip = mlang.twchinese[37].ToString();
                 btn_del.ToolTip = mlang.twchinese[27].ToString();
-                if (volueStatus == 0)
+                if (volumeStatus == 0)
                     btn_voute.ToolTip = mlang.twchinese[38].ToString();
                 else
                     btn_voute.ToolTip = mlang.twchinese[39].ToString();

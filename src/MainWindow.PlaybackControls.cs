@@ -32,8 +32,8 @@ namespace WpfApplication1
                 // isplaying stays 1 for two seconds after a file switch, so repeated clicks within
                 // that window are ignored.
                 if (isplaying == 1) return;
-                // No switch happens while praseing is non-zero.
-                if (praseing != 0) return;
+                // No switch happens while parsing is non-zero.
+                if (parsing != 0) return;
                 this.Invoke(() =>
                 {
                     int count = filelist.Items.Count;
@@ -103,7 +103,7 @@ namespace WpfApplication1
                     myControl.MediaPlayer.Audio.Volume = (int)volumectrl.Value;
                 }
             }
-            // A value of 0 switches the button to its mute look, and volueStatus records the muted
+            // A value of 0 switches the button to its mute look, and volumeStatus records the muted
             // state.
             if(volume == 0)
             {
@@ -131,7 +131,7 @@ namespace WpfApplication1
 
                 myControl.MediaPlayer.Audio.Volume = 0;
                 volumectrl.Value = 0;
-                volueStatus = 1;
+                volumeStatus = 1;
                 
             }
             else if(volume>0)
@@ -160,7 +160,7 @@ namespace WpfApplication1
                 {
                     // The last non-zero volume is remembered, which lets a later unmute restore
                     // it.
-                    volueValue = myControl.MediaPlayer.Audio.Volume;
+                    volumeValue = myControl.MediaPlayer.Audio.Volume;
                 }
                 
 
@@ -188,11 +188,11 @@ namespace WpfApplication1
                 // In reverse mode each tick moves the position back by 1000 ms plus 1000 ms times
                 // beilv_f. For example, at -2x the tick is 0.5 s and each step goes back 1000 +
                 // 2000 = 3000 ms. At -1/4x the tick is 4 s and each step goes back 1250 ms.
-                cuurent_pos -= 1000;
-                cuurent_pos -= (long)(1000 * beilv_f);
+                current_pos -= 1000;
+                current_pos -= (long)(1000 * beilv_f);
                 // Reaching or passing the start ends reverse mode. The player returns to time 0 at
                 // normal rate with the play button shown, and MediaStatus is set back to 1.
-                if (cuurent_pos <= 0)
+                if (current_pos <= 0)
                 {
                     timer.Stop();
 
@@ -247,9 +247,9 @@ namespace WpfApplication1
                 {
                     // The seek bar and Postion (whole seconds) are kept in step with the manual
                     // seek made on each reverse tick.
-                    myControl.MediaPlayer.Time = cuurent_pos;
-                    mov_contrl.Value = cuurent_pos;
-                    Postion = (int)(cuurent_pos / 1000);
+                    myControl.MediaPlayer.Time = current_pos;
+                    mov_contrl.Value = current_pos;
+                    Postion = (int)(current_pos / 1000);
 
 
                     SendMessage(hwnd, 8246, 0, 0);
@@ -606,7 +606,7 @@ namespace WpfApplication1
                         beilv.Visibility = Visibility.Visible;
                     }
 
-                   System.Console.WriteLine("cuurent_pos=" + cuurent_pos.ToString());
+                   System.Console.WriteLine("current_pos=" + current_pos.ToString());
                   
                     timer.Tick += new EventHandler(timer_tick);
                     timer.Start();

@@ -549,18 +549,18 @@ namespace WpfApplication1
 
         /// <summary>
         /// Setting the slider to 0 mutes through volume_contrl_ValueChanged, which restyles the
-        /// button and sets volueStatus 1; a second click brings back the last volume.
+        /// button and sets volumeStatus 1; a second click brings back the last volume.
         /// </summary>
         private void btn_voute_Click(object sender, RoutedEventArgs e)
         {
-            if (volueStatus == 0)
+            if (volumeStatus == 0)
             {
                 volumectrl.Value = 0;
             }
             else
             {
-                volueStatus = 0;
-                volumectrl.Value = volueValue;
+                volumeStatus = 0;
+                volumectrl.Value = volumeValue;
             }
         }
 
@@ -660,9 +660,9 @@ namespace WpfApplication1
                 // played. If every dropped file was a duplicate, that last item is an entry that
                 // was already there.
                 CurrentPath = ((FileListData)filelist.Items[filelist.Items.Count - 1]).filepath.ToString() + "\\" + ((FileListData)filelist.Items[filelist.Items.Count - 1]).FName.ToString();
-                // While praseing is 1, CurrentPath is still updated but nothing starts playing and
+                // While parsing is 1, CurrentPath is still updated but nothing starts playing and
                 // the selection is left unchanged.
-                if (praseing == 1)
+                if (parsing == 1)
                     return;
                 FileInfo fileinfo = new FileInfo(CurrentPath);
                 string extname = fileinfo.Extension;
