@@ -77,8 +77,8 @@ namespace WpfApplication1
                 // record arrays; a change to one usually has to be made in the other too.
                 if ( ext_type == 0||ext_type == 2)
                 {
-                    lng = (float)(gpsData[Postion].rmcinfo.jingdu * 1);
-                    lat = (float)(gpsData[Postion].rmcinfo.weidu * 1);
+                    lng = gpsData[Postion].rmcinfo.jingdu;
+                    lat = gpsData[Postion].rmcinfo.weidu;
 
                     // The stored values have no sign, and the E/W letter supplies it: anything
                     // other than 'E' is shown as negative, e.g. 116.4 with 'W' gives "-116.40000".
@@ -230,7 +230,7 @@ namespace WpfApplication1
                                 diff_postion = Postion;
                             // The horizontal position is the centring margin plus the offset times
                             // speedSampleWidth. elispleft is truncated to int.
-                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + diff_postion * speedSampleWidth);
+                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) / 2 + diff_postion * speedSampleWidth);
                         }
                         else if (TimeCureveMode == 2)
                         {
@@ -282,8 +282,8 @@ namespace WpfApplication1
                 if (ext_type == 1)
                 {
                     // Postion must be a valid index into gpsData_Mov for this branch to run.
-                    lng = (float)(gpsData_Mov[Postion].jingdu * 1);
-                    lat = (float)(gpsData_Mov[Postion].weidu * 1);
+                    lng = gpsData_Mov[Postion].jingdu;
+                    lat = gpsData_Mov[Postion].weidu;
 
                     if (gpsData_Mov[Postion].EWInd == 'E')
                     {
@@ -395,7 +395,7 @@ namespace WpfApplication1
                             ZSpeed.StrokeThickness = 1;
                             // This branch has no 180-record offset jump, unlike time mode 1 in the
                             // type 0/2 branch.
-                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) * 1 / 2 + Postion * speedSampleWidth);
+                            elispleft = (int)((speedpaint.ActualWidth - speedareaWidth) / 2 + Postion * speedSampleWidth);
                         }
                         else if (TimeCureveMode == 2)
                         {
@@ -451,7 +451,7 @@ namespace WpfApplication1
         /// </summary>
         private void win_SourceInitialized(Object sender, EventArgs e)
         {
-            HwndSource source = (HwndSource)PresentationSource.FromVisual((System.Windows.Media.Visual)this);
+            HwndSource source = (HwndSource)PresentationSource.FromVisual(this);
             // FromVisual returns null when the window has no presentation source; in that case
             // WndProc never receives messages.
             if (source != null)

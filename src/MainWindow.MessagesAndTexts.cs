@@ -28,16 +28,16 @@ namespace WpfApplication1
             {
                 // This message is deliberately ignored and reaches the zero return with handled
                 // left unchanged.
-                case ((int)0x0200):
+                case 0x0200:
                     break;
                 // Only the one system command below is marked handled and so suppressed. All other
                 // system commands keep their default handling.
-                case ((int)0x0112)://系统窗口消息
+                case 0x0112://系统窗口消息
                     {
                         int keyValue = wParam.ToInt32();
                          switch (keyValue)
                           {
-                              case ((int)0xF032):
+                              case 0xF032:
                                   handled = true;
                                   break;
                           }
@@ -136,7 +136,6 @@ namespace WpfApplication1
                             // The window handle is registered before parsing starts, because
                             // completion comes back to this window as message 0x2033.
                             RisterHandle(hwnd);
-                            IntPtr asd = IntPtr.Zero;
 
                             // Record size depends on the file type. It must be set before the
                             // allocation, and the completion handler reuses it to step through the
@@ -149,7 +148,7 @@ namespace WpfApplication1
                             // read loops in the completion handler, which is the one that frees
                             // it.
                             infosIntptr = Marshal.AllocHGlobal(size * 7200);
-                            int result = PraseData(ext_type, CurrentPath, infosIntptr);
+                            PraseData(ext_type, CurrentPath, infosIntptr);
                         }
                     }
                     break;

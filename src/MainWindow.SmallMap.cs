@@ -37,8 +37,8 @@ namespace WpfApplication1
             if ((ext_type == 0) || (ext_type == 2))
             {
 
-                longf = (float)(gpsData[Postion].rmcinfo.jingdu * 1.0f);
-                latf = (float)(gpsData[Postion].rmcinfo.weidu * 1.0f);
+                longf = gpsData[Postion].rmcinfo.jingdu;
+                latf = gpsData[Postion].rmcinfo.weidu;
 
                 // The hemisphere letter sets the sign: 'E' keeps the value positive and anything
                 // else negates it, so 113.12345 with 'W' becomes "-113.12345".
@@ -291,7 +291,7 @@ namespace WpfApplication1
                             minSpeed = curSpeed;
                     }
                 }
-                int max_speed = (int)(maxSpeed * 1.0);
+                int max_speed = (int)maxSpeed;
                 txtunit.FontSize = 8;
                 txtunit.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2, -10, 0, 0);
                 // Unit text is set only for "1" and "2"; any other unitindex keeps the previous
@@ -695,8 +695,8 @@ namespace WpfApplication1
             // map "2", and its start-point date, time and speed come from gpsData_Mov.
             if (ext_type == 1)
             {
-                longf = (float)(gpsData_Mov[Postion].jingdu * 1.0f);
-                latf = (float)(gpsData_Mov[Postion].weidu * 1.0f);
+                longf = gpsData_Mov[Postion].jingdu;
+                latf = gpsData_Mov[Postion].weidu;
 
                 if (gpsData_Mov[Postion].EWInd == 'E')
                 {
@@ -896,7 +896,7 @@ namespace WpfApplication1
                             minSpeed = curSpeed;
                     }
                 }
-                int max_speed = (int)(maxSpeed * 1.0);
+                int max_speed = (int)maxSpeed;
                 txtunit.FontSize = 8;
                 txtunit.Margin = new Thickness(((int)speedpaint.ActualWidth - speedareaWidth) / 2, -10, 0, 0);
                 if (unitindex.Equals("1"))

@@ -590,7 +590,7 @@ namespace WpfApplication1
             btn_speedup_next.IsEnabled = true;
             btn_speedup_previous.IsEnabled = true;
            
-            SendMessage(hwnd, (int)0x2034, 0, 0);
+            SendMessage(hwnd, 0x2034, 0, 0);
            
         }
         private void filelist_Drop(object sender, DragEventArgs e)
