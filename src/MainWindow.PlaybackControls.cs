@@ -199,7 +199,7 @@ namespace WpfApplication1
                     play_mode = 0;
                     myControl.MediaPlayer.Time = 0;
                     mov_contrl.Value = 0;
-                    flag_t = 0;
+                    reversePaused = 0;
 
                     
                     Postion = 0;
@@ -542,7 +542,7 @@ namespace WpfApplication1
                 // Any earlier reverse timer is stopped before a new one replaces it, so only one
                 // timer steps the position back.
                 if (timer != null) timer.Stop();
-                flag_t = 0;
+                reversePaused = 0;
                     timer = new DispatcherTimer();
 
                     // Each press doubles the reverse step through 1, 2, 4, 8, 16, 32 and wraps

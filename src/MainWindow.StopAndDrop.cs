@@ -39,7 +39,7 @@ namespace WpfApplication1
                
                 if (timer != null)
                     timer.Stop();
-                flag_t = 0;
+                reversePaused = 0;
                     // The player's Stop runs through the window's Invoke wrapper rather than being
                     // called directly from this handler.
                     this.Invoke(() => {
