@@ -150,7 +150,7 @@ namespace WpfApplication1 {
 
                 this.Play_index = i;
                 this.hwnd = new WindowInteropHelper(this).Handle;
-                SendMessage(hwnd, 8244, 0, 0);
+                SendMessage(hwnd, 0x2034, 0, 0);
 
 
 

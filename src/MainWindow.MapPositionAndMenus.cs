@@ -440,9 +440,9 @@ namespace WpfApplication1
 
         public void theout(object source, System.Timers.ElapsedEventArgs e)
         {
-            // This posts message 8246 to hwnd on a timer thread. SendMessage blocks that thread
+            // This posts message 0x2036 to hwnd on a timer thread. SendMessage blocks that thread
             // until the window procedure has handled the message.
-            SendMessage(hwnd, 8246, 0,0);
+            SendMessage(hwnd, 0x2036, 0,0);
         }
 
         /// <summary>

@@ -178,7 +178,7 @@ namespace WpfApplication1
         {
             if (play_mode == 0)
             { 
-                SendMessage(hwnd, 8246, 0, 0);
+                SendMessage(hwnd, 0x2036, 0, 0);
             }
             else if (play_mode == 1)
             {
@@ -241,7 +241,7 @@ namespace WpfApplication1
                         btn_play_pause.ToolTip = mlang.twchinese[13];
                     }
                     MediaStatus = 1;
-                    SendMessage(hwnd, 8246, 0, 0);
+                    SendMessage(hwnd, 0x2036, 0, 0);
                 }
                 else
                 {
@@ -252,7 +252,7 @@ namespace WpfApplication1
                     Postion = (int)(current_pos / 1000);
 
 
-                    SendMessage(hwnd, 8246, 0, 0);
+                    SendMessage(hwnd, 0x2036, 0, 0);
                 }
 
             }
